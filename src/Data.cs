@@ -12,13 +12,6 @@ using Microsoft.Test.DataDriven.Processing.Processors;
 namespace Microsoft.Test.DataDriven
 {
     /// <summary>
-    /// A delegate that evaluates a constraint against a row of parameter data.
-    /// </summary>
-    /// <param name="parameters">The row of parameters to evaluate.</param>
-    /// <returns></returns>
-    public delegate bool Constraint(DataRow parameters);
-
-    /// <summary>
     /// Non-typed selectable data that can be randomly selected using a seed.
     /// </summary>
     public interface ISelectableData

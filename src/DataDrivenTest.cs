@@ -13,6 +13,7 @@ using Microsoft.Test.MaDLybZ;
 using Microsoft.Test.Validation;
 using Microsoft.VisualStudio.TestTools.Common;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using TestResult = Microsoft.VisualStudio.TestTools.Common.TestResult;
 
 namespace Microsoft.Test.DataDriven
 {

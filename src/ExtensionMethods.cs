@@ -17,6 +17,7 @@ using Microsoft.Test.Extensions;
 using Microsoft.Test.MaDLybZ;
 using Microsoft.VisualStudio.TestTools.Common;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using TestResult = Microsoft.VisualStudio.TestTools.Common.TestResult;
 
 namespace Microsoft.Test.DataDriven {
     /// <summary>Contains extension methods to allow greater usability of the framework. These methods are usually simple starters on something much more complex.</summary>

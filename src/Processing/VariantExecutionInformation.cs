@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.VisualStudio.TestTools.Common;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using TestResult = Microsoft.VisualStudio.TestTools.Common.TestResult;
 using Microsoft.Test.MaDLybZ;
 using System.Diagnostics;
 

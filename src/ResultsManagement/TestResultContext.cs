@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using Microsoft.VisualStudio.TestTools.Common;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using TestResult = Microsoft.VisualStudio.TestTools.Common.TestResult;
 
 namespace Microsoft.Test.DataDriven.ResultsManagement
 {
