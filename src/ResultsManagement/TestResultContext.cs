@@ -194,7 +194,7 @@ namespace Microsoft.Test.DataDriven.ResultsManagement
                 CurrentContext = result;
 
                 // Redirect standard in and standard out or assign this object to a standard out or standard in if possible
-                OutputCapture.InitializeOutputCapture(testContext.ReflectResult());
+                OutputCapture.InitializeOutputCapture(result.CurrentResult);
             }
 
             // Return the new context

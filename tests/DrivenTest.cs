@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Concurrent;
+using Microsoft.Test.MaDLybZ;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace Microsoft.Test.DataDriven.Tests
+{
+    /// <summary>A test class driven by hand the way MSTest drives one: initialize, the test, cleanup.</summary>
+    public class DrivenTest : DataDrivenTest
+    {
+        public DrivenTest(TestContext context)
+        {
+            TestContext = context;
+        }
+
+        public DrivenTest(TestContext context, Seed seed)
+            : base(seed)
+        {
+            TestContext = context;
+        }
+
+        public TestContext TestContext { get; set; }
+
+        /// <summary>Gets what the variants recorded, in the order they ran.</summary>
+        public ConcurrentQueue<string> Ran { get; } = new ConcurrentQueue<string>();
+
+        /// <summary>Runs one whole test around <paramref name="test"/>; returns what cleanup threw, if anything.</summary>
+        public Exception RunTest(Action test)
+        {
+            DataDrivenTestInitialize();
+            test();
+            try
+            {
+                DataDrivenTestCleanup();
+                return null;
+            }
+            catch (Exception exception)
+            {
+                return exception;
+            }
+        }
+    }
+}
