@@ -2201,8 +2201,7 @@ namespace Microsoft.Test.DataDriven
 
                 // For each new member, every nonempty subset of the members stored so far is OR-ed
                 // onto it. Example: members 0, 1, 2 and 4 give 0; then 1; then 2 and 3; then 4, 5,
-                // 6 and 7. That is all eight values from 0 to 7. Nothing removes repeated values,
-                // so members that share bits can produce the same value more than once.
+                // 6 and 7. That is all eight values from 0 to 7.
                 for (int index = 1; index < (1 << bitCount); ++index)
                 {
                     // The overlay is rebuilt from zero for each subset index.
@@ -2231,6 +2230,7 @@ namespace Microsoft.Test.DataDriven
 
                 //Store off this bit for later evaluations...
                 bits[bitCount++] = hasNoParent;
+                overlappingBits |= hasNoParent;
             }
         }
 
