@@ -5581,8 +5581,10 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The expansion seed is recorded before the base sink runs, so the last expansion's
-            // seed is available when a variant later throws.
+            // seed is available when a variant later throws. The expansion starts from that seed,
+            // as [Repro] restarts it, so that a reproduction expands the same variants.
             this.reproSeed = args.Seed.Value;
+            args.Seed.Reset(this.reproSeed);
             // The base result is passed on unchanged as the item for the next sink.
             return base.OnExpandingCombinatorials(sender, args);
         }
@@ -5605,7 +5607,8 @@ namespace Microsoft.Test.DataDriven
                 throw new ArgumentNullException("args");
             }
 
-            string.Format(CultureInfo.InvariantCulture, ErrorMessages.ReproData, reproSeed, args.VariantIndex + 1);
+            // Trace output reaches the test's output; Console output would stay on the variant's result.
+            System.Diagnostics.Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, ErrorMessages.ReproData, reproSeed, args.VariantIndex + 1));
 
             // The base sink runs first. Its return value is what this method hands on, whatever
             // the handlers below do.

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Test.MaDLybZ;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace Microsoft.Test.DataDriven.Tests
+{
+    [TestClass]
+    public class ReproTests
+    {
+        public TestContext TestContext { get; set; }
+
+        [TestMethod]
+        public void FailingVariantNamesItsReproAndReproRunsOnlyIt()
+        {
+            var failing = new ReproTest(TestContext);
+            var trace = new StringWriter();
+            var listener = new TextWriterTraceListener(trace);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                Assert.IsNotNull(failing.RunTest(failing.InvokeFailing));
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+            }
+
+            string[] ran = failing.Ran.ToArray();
+            int variation = Array.FindIndex(ran, r => r.StartsWith("3")) + 1;
+            StringAssert.Contains(trace.ToString(), "[Repro(42, " + variation + ")]");
+
+            var repro = new ReproTest(TestContext);
+            Assert.IsNull(repro.RunTest(repro.InvokeReproduced));
+            CollectionAssert.AreEqual(new[] { ran[variation - 1] }, repro.Ran.ToArray());
+            CollectionAssert.AreEqual(new[] { 1234 }, repro.Variants.Single().TestResult.WorkItemIds.ToArray());
+        }
+
+        private class ReproTest : DrivenTest
+        {
+            public ReproTest(TestContext context)
+                : base(context, new Seed(42))
+            {
+            }
+
+            public void InvokeFailing()
+            {
+                Invoke("Failing");
+            }
+
+            public IEnumerable<Processing.VariantExecutionInformation> Variants { get; private set; }
+
+            public void InvokeReproduced()
+            {
+                Variants = InvokeFull(GetType().GetMethod("Reproduced", BindingFlags.Instance | BindingFlags.NonPublic), null, null, null, null);
+            }
+
+            private void Failing([AllValueSet(1, 2, 3)] int number, [AllValueSet("a", "b", "c")] string letter, [AllValueSet(1, 2, 3)] int other)
+            {
+                Ran.Enqueue(number + letter + other);
+                if (number == 3)
+                {
+                    throw new InvalidOperationException("three");
+                }
+            }
+
+            [Repro(42, 7, OnlyRepro = true, WorkItem = 1234)]
+            private void Reproduced([AllValueSet(1, 2, 3)] int number, [AllValueSet("a", "b", "c")] string letter, [AllValueSet(1, 2, 3)] int other)
+            {
+                Ran.Enqueue(number + letter + other);
+            }
+        }
+    }
+}
