@@ -24,20 +24,31 @@ namespace Microsoft.Test.DataDriven.Tests
         /// <summary>Gets what the variants recorded, in the order they ran.</summary>
         public ConcurrentQueue<string> Ran { get; } = new ConcurrentQueue<string>();
 
-        /// <summary>Runs one whole test around <paramref name="test"/>; returns what cleanup threw, if anything.</summary>
+        /// <summary>Runs one whole test around <paramref name="test"/> as MSTest does, cleanup
+        /// included; returns what failed the test: the test's exception, else cleanup's, else null.</summary>
         public Exception RunTest(Action test)
         {
+            Exception failure = null;
             DataDrivenTestInitialize();
-            test();
             try
             {
-                DataDrivenTestCleanup();
-                return null;
+                test();
             }
             catch (Exception exception)
             {
-                return exception;
+                failure = exception;
             }
+
+            try
+            {
+                DataDrivenTestCleanup();
+            }
+            catch (Exception exception)
+            {
+                failure = failure ?? exception;
+            }
+
+            return failure;
         }
     }
 }

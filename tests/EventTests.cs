@@ -79,13 +79,15 @@ namespace Microsoft.Test.DataDriven.Tests
             var test = new EventTest(TestContext);
             ValidationContext before = ValidationEngine.Instance.CurrentContext;
             ValidationContext testContext = null;
+            ValidationContext afterInvoke = null;
             test.RunTest(() =>
             {
                 testContext = ValidationEngine.Instance.CurrentContext;
                 test.InvokeThrowing(null);
-                Assert.AreSame(testContext, ValidationEngine.Instance.CurrentContext);
+                afterInvoke = ValidationEngine.Instance.CurrentContext;
             });
 
+            Assert.AreSame(testContext, afterInvoke);
             Assert.AreEqual(3, test.Contexts.Distinct().Count());
             Assert.IsFalse(test.Contexts.Contains(testContext));
             Assert.IsTrue(test.Contexts.All(c => c.Name.StartsWith("Run variant")));
