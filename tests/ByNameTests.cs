@@ -59,6 +59,23 @@ namespace Microsoft.Test.DataDriven.Tests
             CollectionAssert.AreEqual(new[] { "string count t, label n" }, ran);
         }
 
+        [TestMethod]
+        public void InvalidCallsNameWhatIsWrong()
+        {
+            var unknown = Assert.ThrowsException<System.ArgumentException>(() => Invoke("Missing"));
+            StringAssert.Contains(unknown.Message, "'Missing'");
+
+            ParameterData flag = CreateData(true);
+            flag.Name = "count";
+            var unresolved = Assert.ThrowsException<System.ArgumentException>(() => Invoke("Overloaded", new[] { flag }, new System.Delegate[0]));
+            StringAssert.Contains(unresolved.Message, "'Overloaded'");
+            StringAssert.Contains(unresolved.Message, "(count)");
+            StringAssert.Contains(unresolved.Message, "(Boolean)");
+
+            StringAssert.Contains(Assert.ThrowsException<System.NotSupportedException>(() => CreateDataFromEnum<int>()).Message, "Int32");
+            StringAssert.Contains(Assert.ThrowsException<System.ArgumentException>(() => CreateData<int>()).Message, "CreateData");
+        }
+
         private void FromValueSets([AllValueSet(1, 2)] int number, [AllValueSet("x", "y")] string letter)
         {
             ran.Add(number + letter);

@@ -40,6 +40,17 @@ namespace Microsoft.Test.DataDriven.Tests
             CollectionAssert.AreEqual(new[] { 1234 }, repro.Variants.Single().TestResult.WorkItemIds.ToArray());
         }
 
+        [TestMethod]
+        public void ReproOfAVariationThatWasNotGeneratedFails()
+        {
+            var test = new ReproTest(TestContext);
+            Exception failure = test.RunTest(() => test.InvokeByName("BeyondTheLast"));
+
+            Assert.IsInstanceOfType(failure.InnerException, typeof(InvalidOperationException));
+            StringAssert.Contains(failure.InnerException.Message, "Cannot repro variation 99, because only 3 variations were generated.");
+            Assert.AreEqual(0, test.Ran.Count);
+        }
+
         private class ReproTest : DrivenTest
         {
             public ReproTest(TestContext context)
@@ -49,7 +60,12 @@ namespace Microsoft.Test.DataDriven.Tests
 
             public void InvokeFailing()
             {
-                Invoke("Failing");
+                InvokeByName("Failing");
+            }
+
+            public void InvokeByName(string name)
+            {
+                Invoke(name);
             }
 
             public IEnumerable<Processing.VariantExecutionInformation> Variants { get; private set; }
@@ -66,6 +82,12 @@ namespace Microsoft.Test.DataDriven.Tests
                 {
                     throw new InvalidOperationException("three");
                 }
+            }
+
+            [Repro(42, 99, OnlyRepro = true)]
+            private void BeyondTheLast([AllValueSet(1, 2, 3)] int number)
+            {
+                Ran.Enqueue(number.ToString());
             }
 
             [Repro(42, 7, OnlyRepro = true, WorkItem = 1234)]
