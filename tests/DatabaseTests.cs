@@ -107,11 +107,6 @@ namespace Microsoft.Test.DataDriven.Tests
             {
             }
 
-            public void InvokeByName(string name)
-            {
-                Invoke(name);
-            }
-
             public void InvokeWithSql()
             {
                 InvokeWithSqlData(GetType().GetMethod("Person", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic), Connection, "SELECT name, age FROM people", false);

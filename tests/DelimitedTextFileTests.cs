@@ -49,11 +49,6 @@ namespace Microsoft.Test.DataDriven.Tests
             {
             }
 
-            public void InvokeByName(string name)
-            {
-                Invoke(name);
-            }
-
             [DelimitedTextFileParameterSet(@"Data\people.csv", HeaderSize = 1, TrailerSize = 1)]
             private void EachRow(string name, int age, string note)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Test.DataDriven.Processing;
 using Microsoft.Test.Validation;
 using Microsoft.VisualStudio.TestTools.Common;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -50,7 +49,7 @@ namespace Microsoft.Test.DataDriven.Tests
         public void InvokeFullReportsEachVariant()
         {
             var test = new EventTest(TestContext);
-            test.RunTest(test.InvokeFullThrowing);
+            test.RunTest(() => test.InvokeFullByName("Throwing"));
 
             var first = test.Variants.Single(v => v.Exception != null);
             Assert.AreEqual("first", first.Exception.Message);
@@ -110,18 +109,11 @@ namespace Microsoft.Test.DataDriven.Tests
 
             public List<ValidationContext> Contexts { get; } = new List<ValidationContext>();
 
-            public IEnumerable<VariantExecutionInformation> Variants { get; private set; }
-
             public Microsoft.VisualStudio.TestTools.Common.TestResult Popped { get; private set; }
 
             public void InvokeThrowing(Predicate<Exception> onException)
             {
                 Invoke("Throwing", onException);
-            }
-
-            public void InvokeFullThrowing()
-            {
-                Variants = InvokeFull(GetType().GetMethod("Throwing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic), null, null, null, null);
             }
 
             public void InvokeWithSubResults(bool passed)

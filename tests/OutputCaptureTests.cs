@@ -32,7 +32,7 @@ namespace Microsoft.Test.DataDriven.Tests
             test.RunTest(() =>
             {
                 Console.WriteLine("outside variants");
-                test.InvokeWriting();
+                test.InvokeFullByName("Writing");
                 beforeEnd = console.Text.Substring(start);
             });
 
@@ -52,13 +52,6 @@ namespace Microsoft.Test.DataDriven.Tests
             public OutputTest(TestContext context)
                 : base(context)
             {
-            }
-
-            public System.Collections.Generic.IEnumerable<Processing.VariantExecutionInformation> Variants { get; private set; }
-
-            public void InvokeWriting()
-            {
-                Variants = InvokeFull(GetType().GetMethod("Writing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic), null, null, null, null);
             }
 
             private void Writing([AllValueSet(5)] int value)

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Microsoft.Test.MaDLybZ;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -23,7 +21,7 @@ namespace Microsoft.Test.DataDriven.Tests
             Trace.Listeners.Add(listener);
             try
             {
-                Assert.IsNotNull(failing.RunTest(failing.InvokeFailing));
+                Assert.IsNotNull(failing.RunTest(() => failing.InvokeByName("Failing")));
             }
             finally
             {
@@ -35,7 +33,7 @@ namespace Microsoft.Test.DataDriven.Tests
             StringAssert.Contains(trace.ToString(), "[Repro(42, " + variation + ")]");
 
             var repro = new ReproTest(TestContext);
-            Assert.IsNull(repro.RunTest(repro.InvokeReproduced));
+            Assert.IsNull(repro.RunTest(() => repro.InvokeFullByName("Reproduced")));
             CollectionAssert.AreEqual(new[] { ran[variation - 1] }, repro.Ran.ToArray());
             CollectionAssert.AreEqual(new[] { 1234 }, repro.Variants.Single().TestResult.WorkItemIds.ToArray());
         }
@@ -56,23 +54,6 @@ namespace Microsoft.Test.DataDriven.Tests
             public ReproTest(TestContext context)
                 : base(context, new Seed(42))
             {
-            }
-
-            public void InvokeFailing()
-            {
-                InvokeByName("Failing");
-            }
-
-            public void InvokeByName(string name)
-            {
-                Invoke(name);
-            }
-
-            public IEnumerable<Processing.VariantExecutionInformation> Variants { get; private set; }
-
-            public void InvokeReproduced()
-            {
-                Variants = InvokeFull(GetType().GetMethod("Reproduced", BindingFlags.Instance | BindingFlags.NonPublic), null, null, null, null);
             }
 
             private void Failing([AllValueSet(1, 2, 3)] int number, [AllValueSet("a", "b", "c")] string letter, [AllValueSet(1, 2, 3)] int other)

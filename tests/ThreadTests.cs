@@ -44,11 +44,6 @@ namespace Microsoft.Test.DataDriven.Tests
 
             public System.Collections.Concurrent.ConcurrentBag<int> Threads { get; } = new System.Collections.Concurrent.ConcurrentBag<int>();
 
-            public void InvokeByName(string name)
-            {
-                Invoke(name);
-            }
-
             [ThreadedProcessor]
             private void Pooled([AllValueSet(1, 2, 3, 4, 5, 6)] int value)
             {
