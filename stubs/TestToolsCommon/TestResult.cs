@@ -31,11 +31,7 @@ namespace Microsoft.VisualStudio.TestTools.Common
         /// <summary>Initializes the type with its id.</summary>
         public TestType(Guid id)
         {
-            Id = id;
         }
-
-        /// <summary>Gets the id of the type.</summary>
-        public Guid Id { get; private set; }
     }
 
     /// <summary>Identifies a test.</summary>
@@ -44,11 +40,7 @@ namespace Microsoft.VisualStudio.TestTools.Common
         /// <summary>Initializes the id.</summary>
         public TestId(Guid id)
         {
-            Id = id;
         }
-
-        /// <summary>Gets the value of the id.</summary>
-        public Guid Id { get; private set; }
     }
 
     /// <summary>Identifies one execution of a test.</summary>
@@ -57,11 +49,7 @@ namespace Microsoft.VisualStudio.TestTools.Common
         /// <summary>Initializes the id.</summary>
         public TestExecId(Guid id)
         {
-            Id = id;
         }
-
-        /// <summary>Gets the value of the id.</summary>
-        public Guid Id { get; private set; }
     }
 
     /// <summary>Identifies a result within a run.</summary>
