@@ -85,7 +85,7 @@ namespace Microsoft.Test.DataDriven.Tests
             var test = new DatabaseTest(TestContext);
             Assert.IsNull(test.RunTest(test.InvokeWithSql));
 
-            CollectionAssert.AreEquivalent(new[] { "alice 30", "bob 41", "carol 25", "alice 1", "bob 1", "carol 1" }, test.Ran.ToArray());
+            CollectionAssert.AreEquivalent(new[] { "alice 30", "bob 41", "carol 25", "alice 1", "bob 1", "carol 1", "al 2", "cc 2" }, test.Ran.ToArray());
         }
 
         [TestMethod]
@@ -111,6 +111,7 @@ namespace Microsoft.Test.DataDriven.Tests
             {
                 InvokeWithSqlData(GetType().GetMethod("Person", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic), Connection, "SELECT name, age FROM people", false);
                 Invoke<string, int>(Person, CreateSqlData<string>(Connection, "SELECT age, name FROM people", "name"), CreateData(1), new Constraint[0]);
+                Invoke<string, int>(Person, CreateSqlData<string>(Connection, "SELECT nickname FROM people", "nickname"), CreateData(2), new Constraint[0]);
             }
 
             [DBParameterSet(Connection, "SELECT name, age FROM people ORDER BY age")]

@@ -17,7 +17,7 @@ namespace Microsoft.Test.DataDriven.Database
     {
         /// <summary>
         /// Entries are pre-seeded so the reader's dictionary lookups for this parameter do not
-        /// throw. IncludeNull is not seeded and throws on read until set.
+        /// throw. IncludeNull starts false, so null cells are skipped until it is set.
         /// </summary>
         public SqlParameterData()
             : base()
@@ -25,6 +25,7 @@ namespace Microsoft.Test.DataDriven.Database
             this.DBParametersReader.TableIndexes[this] = -1;
             this.DBParametersReader.ColumnIndexes[this] = -1;
             this.DBParametersReader.ColumnNames[this] = null;
+            this.DBParametersReader.IncludeNull[this] = false;
         }
 
         public string ConnectionString 
