@@ -52,14 +52,13 @@ namespace Microsoft.Test.MaDLybZ
     [AttributeUsage(AttributeTargets.Parameter, AllowMultiple = true)]
     public sealed class FactorySetAttribute : Attribute
     {
+        private readonly string[] factoryMethods;
+
         /// <summary>Initializes the attribute with the names of parameterless factory methods.</summary>
         public FactorySetAttribute(params string[] factoryMethods)
         {
-            FactoryMethods = factoryMethods;
+            this.factoryMethods = factoryMethods;
         }
-
-        /// <summary>Gets the names of the factory methods.</summary>
-        public string[] FactoryMethods { get; private set; }
 
         /// <summary>Builds the factory set over the named methods of <paramref name="declaredOn"/>; its
         /// type argument is the return type of the first method.</summary>
@@ -71,7 +70,7 @@ namespace Microsoft.Test.MaDLybZ
             }
 
             const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-            MethodInfo[] methods = FactoryMethods.Select(name =>
+            MethodInfo[] methods = factoryMethods.Select(name =>
             {
                 MethodInfo method = declaredOn.GetType().GetMethod(name, Flags, null, Type.EmptyTypes, null);
                 if (method == null)
