@@ -68,6 +68,10 @@ namespace Microsoft.Test.DataDriven.Tests
             var second = new DatabaseTest(TestContext);
             Assert.IsNull(second.RunTest(() => second.InvokeByName("SecondResultSet")));
             CollectionAssert.AreEqual(new[] { "bob 41" }, second.Ran.ToArray());
+
+            var mapped = new DatabaseTest(TestContext);
+            Assert.IsNull(mapped.RunTest(() => mapped.InvokeByName("MappedColumn")));
+            CollectionAssert.AreEqual(new[] { "cc 0", "al 0", "[null] 0" }, mapped.Ran.ToArray());
         }
 
         [TestMethod]
@@ -77,6 +81,10 @@ namespace Microsoft.Test.DataDriven.Tests
             Assert.IsNull(test.RunTest(() => test.InvokeByName("Nicknames")));
 
             CollectionAssert.AreEquivalent(new[] { "al 1", "al 2", "cc 1", "cc 2", "[null] 1", "[null] 2" }, test.Ran.ToArray());
+
+            var configured = new DatabaseTest(TestContext);
+            Assert.IsNull(configured.RunTest(() => configured.InvokeByName("ConfiguredTableAndColumn")));
+            CollectionAssert.AreEquivalent(new[] { "al 0", "cc 0" }, configured.Ran.ToArray());
         }
 
         [TestMethod]
@@ -86,6 +94,10 @@ namespace Microsoft.Test.DataDriven.Tests
             Assert.IsNull(test.RunTest(test.InvokeWithSql));
 
             CollectionAssert.AreEquivalent(new[] { "alice 30", "bob 41", "carol 25", "alice 1", "bob 1", "carol 1", "al 2", "cc 2" }, test.Ran.ToArray());
+
+            var names = DataDrivenTest.CreateSqlData<string>(Connection, "SELECT name FROM people", "name");
+            names.AddAllValuesSet(new[] { "dave" });
+            Assert.AreEqual(4, names.CalculateExpandedValueCount(), "local values count with the query's rows");
         }
 
         [TestMethod]
@@ -143,6 +155,18 @@ namespace Microsoft.Test.DataDriven.Tests
                 [AllValueSet(1, 2)] int age)
             {
                 Person(nick ?? "[null]", age);
+            }
+
+            [DBParameterSet(Connection, "SELECT name, nickname FROM people ORDER BY age")]
+            private void MappedColumn([DBParameterValueSet(ColumnName = "nickname")] string name)
+            {
+                Person(name ?? "[null]", 0);
+            }
+
+            private void ConfiguredTableAndColumn(
+                [DBParameterValueSet(ConnectionString = Connection, Query = "SELECT age FROM people; SELECT name, nickname FROM people WHERE age < 40", TableIndex = 1, ColumnName = "nickname")] string name)
+            {
+                Person(name, 0);
             }
 
             [DBParameterSet(Connection, "SELECT name FROM absent")]

@@ -29,6 +29,10 @@ namespace Microsoft.Test.DataDriven.Tests
             Assert.IsNull(test.RunTest(() => test.InvokeByName("ByColumn")));
 
             CollectionAssert.AreEquivalent(new[] { "alice red", "alice blue", "bob red", "bob blue", "carol red", "carol blue", "total red", "total blue" }, test.Ran.ToArray());
+
+            var configured = new FileTest(TestContext);
+            Assert.IsNull(configured.RunTest(() => configured.InvokeByName("ConfiguredColumn")));
+            CollectionAssert.AreEquivalent(new[] { "30", "41", "25" }, configured.Ran.ToArray());
         }
 
         [TestMethod]
@@ -66,6 +70,12 @@ namespace Microsoft.Test.DataDriven.Tests
                 [DelimitedTextFileParameterValueSet(File = @"Data\colors.csv", ColumnIndex = 0)] string color)
             {
                 Ran.Enqueue(person + " " + color);
+            }
+
+            private void ConfiguredColumn(
+                [DelimitedTextFileParameterValueSet(File = @"Data\people.csv", HeaderSize = 1, TrailerSize = 1, ColumnName = "Age")] string name)
+            {
+                Ran.Enqueue(name);
             }
 
             [DelimitedTextFileParameterSet(@"Data\absent.csv", HeaderSize = 1)]

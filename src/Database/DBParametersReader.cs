@@ -141,8 +141,8 @@ namespace Microsoft.Test.DataDriven.Database
             this.RetrieveData(parameterData);
 
             // This counts all rows, including duplicates and nulls, so ExpandValues may return
-            // fewer values than this capacity.
-            return this.DataSet.Tables[this.TableIndex].Rows.Count;
+            // fewer values than this capacity. The table is the one ExpandValues reads.
+            return this.DataSet.Tables[this.TableIndexes[parameterData] >= 0 ? this.TableIndexes[parameterData] : this.TableIndex].Rows.Count;
         }
 
         public override ExpandedValueCollection ExpandValues(ParameterData parameterData)
@@ -375,19 +375,23 @@ namespace Microsoft.Test.DataDriven.Database
 
         /// <summary>
         /// Matches the configured column name first, then the parameter name, both
-        /// case-insensitively; the first match wins.
+        /// case-insensitively; the first column of each kind wins.
         /// </summary>
         private bool Resolve(DataTable table, ParameterData parameterData)
         {
             bool resolved = false;
             for (int x = 0; x < table.Columns.Count; x++)
             {
-                if (string.Equals(table.Columns[x].ColumnName, this.ColumnNames[parameterData], StringComparison.OrdinalIgnoreCase) ||
-                    string.Equals(table.Columns[x].ColumnName, parameterData.Name, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(table.Columns[x].ColumnName, this.ColumnNames[parameterData], StringComparison.OrdinalIgnoreCase))
                 {
                     this.ColumnIndexes[parameterData] = x;
                     resolved = true;
                     break;
+                }
+                else if (!resolved && string.Equals(table.Columns[x].ColumnName, parameterData.Name, StringComparison.OrdinalIgnoreCase))
+                {
+                    this.ColumnIndexes[parameterData] = x;
+                    resolved = true;
                 }
             }
 

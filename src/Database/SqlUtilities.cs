@@ -203,7 +203,7 @@ namespace Microsoft.Test.DataDriven.Database
                             if (!string.IsNullOrEmpty(name))
                             {
                                 // Verify the parameter is defined by the current column being checked.
-                                if (columnMap[index] != name)
+                                if (!columnMap.ContainsKey(index) || columnMap[index] != name)
                                 {
                                     found = false;
                                     break;
@@ -259,8 +259,8 @@ namespace Microsoft.Test.DataDriven.Database
                 }
                 else
                 {
-                    // Every matching column is added; a second match for one parameter makes
-                    // Dictionary.Add throw.
+                    // The configured column name wins over the parameter's own name; otherwise the
+                    // first column with the parameter's name is taken.
                     for (int x = 0; x < reader.DataSet.Tables[reader.TableIndex].Columns.Count; x++)
                     {
                         if (reader.ColumnNames.ContainsKey(parameter) &&
@@ -268,9 +268,11 @@ namespace Microsoft.Test.DataDriven.Database
                             reader.ColumnNames[parameter], StringComparison.OrdinalIgnoreCase))
                         {
                             reader.ColumnIndexes[parameter] = x;
-                            missingColumnMappings.Add(parameter, x);
+                            missingColumnMappings[parameter] = x;
+                            break;
                         }
-                        else if (string.Equals(reader.DataSet.Tables[reader.TableIndex].Columns[x].ColumnName,
+                        else if (!missingColumnMappings.ContainsKey(parameter) &&
+                            string.Equals(reader.DataSet.Tables[reader.TableIndex].Columns[x].ColumnName,
                             parameter.Name, StringComparison.OrdinalIgnoreCase))
                         {
                             reader.ColumnIndexes[parameter] = x;

@@ -234,7 +234,8 @@ namespace Microsoft.Test.DataDriven.ExternalData
 
         /// <summary>
         /// Maps each parameter to a column index: an explicit index of zero or more wins, then a
-        /// configured column name, then the parameter name, both compared ignoring case.
+        /// configured column name, then the first column with the parameter name, both compared
+        /// ignoring case.
         /// </summary>
         private bool ResolveColumns()
         {
@@ -255,9 +256,10 @@ namespace Microsoft.Test.DataDriven.ExternalData
                         if (this.ColumnNames.ContainsKey(parameterData) && string.Equals(this.DataTable.Columns[columnIndex].ColumnName, this.ColumnNames[parameterData], StringComparison.OrdinalIgnoreCase))
                         {
                             this.ColumnIndexes[parameterData] = columnIndex;
-                            resolvedColumns.Add(parameterData, columnIndex);
+                            resolvedColumns[parameterData] = columnIndex;
+                            break;
                         }
-                        else if (string.Equals(this.DataTable.Columns[columnIndex].ColumnName, parameterData.Name, StringComparison.OrdinalIgnoreCase)) 
+                        else if (!resolvedColumns.ContainsKey(parameterData) && string.Equals(this.DataTable.Columns[columnIndex].ColumnName, parameterData.Name, StringComparison.OrdinalIgnoreCase)) 
                         {
                             this.ColumnIndexes[parameterData] = columnIndex;
                             resolvedColumns.Add(parameterData, columnIndex);

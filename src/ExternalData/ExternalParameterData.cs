@@ -20,9 +20,9 @@ namespace Microsoft.Test.DataDriven.ExternalData
 
         public override long CalculateExpandedValueCount()
         {
-            // Only the reader's count is returned, ignoring local value and equivalent sets, while
-            // ExpandValues includes both; Reader must be set or this throws.
-            return this.Reader.CalculateExpandedValueCount(this);
+            // Local value and equivalent sets are counted with the reader's values, as
+            // ExpandValues returns both; Reader must be set or this throws.
+            return base.CalculateExpandedValueCount() + this.Reader.CalculateExpandedValueCount(this);
         }
 
         public override ExpandedValueCollection ExpandValues()
