@@ -57,8 +57,8 @@ namespace Microsoft.Test.DataDriven
 			if(args == null)
 				throw new ArgumentNullException("args");
 			// The values are copied into a new list, so processors that change the row do not
-			// alter the attribute's array.
-			args.Rows.Add(new List<object>(Values));
+			// alter the attribute's array. A single null argument arrives as a null array.
+			args.Rows.Add(new List<object>(Values ?? new object[] { null }));
 		}
 	}
 }

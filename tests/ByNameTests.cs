@@ -29,6 +29,10 @@ namespace Microsoft.Test.DataDriven.Tests
             ran.Clear();
             Invoke("FromLineItems");
             CollectionAssert.AreEquivalent(new[] { "7a", "8b" }, ran);
+
+            ran.Clear();
+            Invoke("FromNullLineItem");
+            CollectionAssert.AreEqual(new[] { "[null]" }, ran);
         }
 
         [TestMethod]
@@ -39,6 +43,10 @@ namespace Microsoft.Test.DataDriven.Tests
             Assert.IsTrue(ran.All(r => r[0] != r[1]), string.Join(",", ran));
             CollectionAssert.IsSubsetOf(new[] { '1', '2', '3' }, ran.Select(r => r[0]).ToList());
             Assert.IsTrue(ran.Count < 6, "order 1 covers each value, not every pair");
+
+            ran.Clear();
+            Invoke("StaticallyConstrained");
+            CollectionAssert.AreEquivalent(new[] { "12", "13", "23" }, ran);
         }
 
         [TestMethod]
@@ -93,6 +101,12 @@ namespace Microsoft.Test.DataDriven.Tests
             ran.Add(number + letter);
         }
 
+        [LineItem(null)]
+        private void FromNullLineItem(string letter)
+        {
+            ran.Add(letter ?? "[null]");
+        }
+
         [Combinatorial(Order = 1, Constraint = "Differ")]
         private void Constrained([AllValueSet(1, 2, 3)] int first, [AllValueSet(1, 2, 3)] int second)
         {
@@ -102,6 +116,17 @@ namespace Microsoft.Test.DataDriven.Tests
         private bool Differ(int first, int second)
         {
             return first != second;
+        }
+
+        [Combinatorial(Order = 2, Constraint = "Ascending")]
+        private void StaticallyConstrained([AllValueSet(1, 2, 3)] int first, [AllValueSet(1, 2, 3)] int second)
+        {
+            ran.Add(first.ToString() + second);
+        }
+
+        private static bool Ascending(int first, int second)
+        {
+            return first < second;
         }
 
         private void Overloaded(int count, string label)

@@ -43,6 +43,18 @@ namespace Microsoft.Test.DataDriven.Tests
             Assert.AreEqual(3, events.Count(e => e.StartsWith("invoked ")));
             CollectionAssert.Contains(events, "exception first");
             Assert.AreEqual(1, events.Count(e => e.StartsWith("exception ")));
+
+            var skipping = new EventTest(TestContext);
+            skipping.Invoking += (sender, args) =>
+            {
+                if (args.InvocationParameters[0].Equals(2))
+                {
+                    args.VariantExecutionInformation.Exception = new InvalidOperationException("skipped");
+                }
+            };
+            skipping.RunTest(() => skipping.InvokeFullByName("Throwing"));
+            CollectionAssert.AreEquivalent(new[] { "1", "3" }, skipping.Ran.ToArray());
+            Assert.AreEqual(TestOutcome.Failed, skipping.Variants.Single(v => v.Exception != null && v.Exception.Message == "skipped").TestResult.Outcome);
         }
 
         [TestMethod]

@@ -19,6 +19,11 @@ namespace Microsoft.Test.DataDriven.Tests
             CollectionAssert.AreEquivalent(new[] { "1", "2", "3", "4", "5", "6" }, test.Ran.ToArray());
             Assert.IsFalse(test.Threads.Contains(Thread.CurrentThread.ManagedThreadId));
             StringAssert.Contains(failure.Message, "Variant \"value = 4\" resulted in Failed with \"four\"");
+
+            var none = new ThreadTest(TestContext);
+            var run = System.Threading.Tasks.Task.Run(() => none.RunTest(none.InvokeNone));
+            Assert.IsTrue(run.Wait(10000), "with every combination constrained away there is nothing to wait for");
+            Assert.AreEqual(0, none.Ran.Count);
         }
 
         [TestMethod]
@@ -43,6 +48,11 @@ namespace Microsoft.Test.DataDriven.Tests
             public int MostAtOnce { get; private set; }
 
             public System.Collections.Concurrent.ConcurrentBag<int> Threads { get; } = new System.Collections.Concurrent.ConcurrentBag<int>();
+
+            public void InvokeNone()
+            {
+                Invoke("Pooled", new ParameterData[0], new Delegate[] { new Func<int, bool>(value => false) });
+            }
 
             [ThreadedProcessor]
             private void Pooled([AllValueSet(1, 2, 3, 4, 5, 6)] int value)

@@ -179,25 +179,31 @@ namespace Microsoft.Test.DataDriven.Processing
                 // Get the target instance the method is to be invoked on and the method to invoke
                 TestResultContext.CurrentContext.PushResult(executionInformation.TestResult);
 
-                // The result is pushed before the event so handlers and the variant report into
-                // this variant's result.
-                bool variantInvoking = this.FireInvokingVariant(args);
-
-                // Handlers may pick the method and target, so those values are copied back after
-                // the event.
-                executionInformation.MethodInfo = args.MethodInfo;
-                executionInformation.Target = args.Target;
-
-                if (variantInvoking)
+                try
                 {
-                    continueInvoking = this.InvokeVariant(args);
+                    // The result is pushed before the event so handlers and the variant report into
+                    // this variant's result.
+                    bool variantInvoking = this.FireInvokingVariant(args);
+
+                    // Handlers may pick the method and target, so those values are copied back after
+                    // the event.
+                    executionInformation.MethodInfo = args.MethodInfo;
+                    executionInformation.Target = args.Target;
+
+                    if (variantInvoking)
+                    {
+                        continueInvoking = this.InvokeVariant(args);
+                    }
+
+                    // The invoked event fires even when invocation was skipped, which keeps push and
+                    // pop balanced.
+                    this.FireInvokedVariant(args);
                 }
-
-                // The invoked event fires even when invocation was skipped, which keeps push and
-                // pop balanced.
-                this.FireInvokedVariant(args);
-
-                TestResultContext.CurrentContext.PopResult();
+                finally
+                {
+                    // The result is popped even when a handler or the invoker throws.
+                    TestResultContext.CurrentContext.PopResult();
+                }
             }
 
             return continueInvoking;

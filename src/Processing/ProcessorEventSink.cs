@@ -66,8 +66,9 @@ namespace Microsoft.Test.DataDriven.Processing
             // The lock only guards subscription and removal; the handlers themselves run unlocked.
             lock (this.sinkLock)
             {
-                // Only the latest source is remembered, so sinking a second source leaves the
-                // first one's handlers attached after RemoveSink.
+                // Only the latest source is remembered, so the handlers are first taken off any
+                // earlier source that RemoveSink could no longer reach.
+                this.RemoveSink();
                 this.processorToSink = eventSource;
                 eventSource.ExpandingCombinatorials += this.SinkOnExpandingCombinatorials;
                 eventSource.ExpandedCombinatorials += this.SinkOnExpandedCombinatorials;

@@ -249,14 +249,12 @@ namespace Microsoft.Test.DataDriven.Processing
                 }
                 catch (System.Reflection.TargetInvocationException outer)
                 {
-                    // This records the exception the handler threw and the object that owned the
-                    // failing delegate. It also records the name of the multicast delegate's
-                    // Method, which is the last subscribed handler's method and not necessarily
-                    // the one that failed.
+                    // This records the exception the handler threw, and the object and method
+                    // name of the failing delegate.
                     detail = new ProcessorEventExceptionDetail(
                         outer.InnerException,
                         failedDelegate.Target,
-                        handler.Method.Name,
+                        failedDelegate.Method.Name,
                         args);
                 }
 

@@ -189,10 +189,11 @@ namespace Microsoft.Test.DataDriven.Processing
         /// </param>
         public void DetermineOutcome(TestOutcome toOutcome)
         {
-            // Rules: a Pending outcome takes the proposal, or an exception-derived outcome; a
-            // non-Pending outcome changes only if an exception is set and the outcome is not
-            // already Failed. Failed is therefore final.
-            if (this.TestResult.Outcome != toOutcome)
+            // Rules: a Pending outcome takes the proposal, or an exception-derived outcome even
+            // when Pending is proposed; a non-Pending outcome changes only if an exception is set
+            // and the outcome is not already Failed. Failed is therefore final.
+            if (this.TestResult.Outcome != toOutcome ||
+                (this.TestResult.Outcome == TestOutcome.Pending && Exception != null))
             {
                 // don't actually overwrite a failed outcome with a passed one.
                 if (TestResult.Outcome == TestOutcome.Pending ||

@@ -259,9 +259,9 @@ namespace Microsoft.Test.DataDriven.ResultsManagement
         public void PushResult(TestResult toPush)
         {
             // Throws NotSupportedException from AddResult when the result is already captured,
-            // after it has already been pushed.
-            testResults.Push(toPush);
+            // before it is pushed.
             OutputCapture.Capture.AddResult(toPush);
+            testResults.Push(toPush);
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace Microsoft.Test.DataDriven.Processing.Processors
 
                     // throwOnBindFailure is false, so a constraint that cannot bind is skipped
                     // silently.
-                    Delegate del = Delegate.CreateDelegate(constraintType, args.Target, constraint, false);
+                    Delegate del = Delegate.CreateDelegate(constraintType, constraint.IsStatic ? null : args.Target, constraint, false);
                     if (del != null)
                     {
                         args.Constraints.Add(del);

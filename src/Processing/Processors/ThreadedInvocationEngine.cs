@@ -55,9 +55,10 @@ namespace Microsoft.Test.DataDriven.Processing.Processors
             Semaphore semaphore = null;
             try
             {
-                // Set before any work is queued, so no worker can bring the count to zero early.
+                // Set before any work is queued, so no worker can bring the count to zero early;
+                // with no variants there is no worker, so the done event starts set.
                 this.threadExit = args.ExecutionInformation.Count;
-                using (ManualResetEventSlim allThreadsDone = new ManualResetEventSlim(false))
+                using (ManualResetEventSlim allThreadsDone = new ManualResetEventSlim(this.threadExit == 0))
                 using (ManualResetEventSlim canContinue = new ManualResetEventSlim(false))
                 {
                     // Start invoking variants.
