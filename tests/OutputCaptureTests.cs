@@ -42,7 +42,7 @@ namespace Microsoft.Test.DataDriven.Tests
             Assert.IsFalse(atEnd.Contains("inside variant"));
 
             var result = test.Variants.Single().TestResult;
-            StringAssert.Contains(result.StdOut, "inside variant 5");
+            StringAssert.Contains(result.StdOut, ">inside variant 5");
             StringAssert.Contains(result.StdErr, "error in variant 5");
             StringAssert.Contains(result.DebugTrace, "traced in variant 5");
         }
@@ -56,6 +56,7 @@ namespace Microsoft.Test.DataDriven.Tests
 
             private void Writing([AllValueSet(5)] int value)
             {
+                Console.Write('>');
                 Console.WriteLine("inside variant " + value);
                 Console.Error.WriteLine("error in variant " + value);
                 Trace.WriteLine("traced in variant " + value);

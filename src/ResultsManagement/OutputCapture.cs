@@ -406,10 +406,10 @@ namespace Microsoft.Test.DataDriven.ResultsManagement
                 // ObjectDisposedException.
                 captureLock.Dispose();
                 capture.Clear();
-                // Both checks compare the raw writers, while the console holds the synchronized
-                // wrappers, so these comparisons decide whether the originals are put back.
-                if (stdErr == Console.Error) Console.SetError(oldStdErr);
-                if (stdOut == Console.Out) Console.SetOut(oldStdOut);
+                // The console holds the synchronized wrappers, so those are compared to decide
+                // whether the originals are put back.
+                if (wrappedErr == Console.Error) Console.SetError(oldStdErr);
+                if (wrappedOut == Console.Out) Console.SetOut(oldStdOut);
                 Debug.Listeners.Remove(debug);
                 // Throws NullReferenceException when capture was never started, because the
                 // writers are still null.
@@ -490,9 +490,14 @@ namespace Microsoft.Test.DataDriven.ResultsManagement
 
         public override void Write(string value)
         {
-            // Other Write overloads of TextWriter end up calling these string overrides, so every
-            // console write is routed through the capture.
+            // Other Write overloads of TextWriter end up calling these string and char overrides,
+            // so every console write is routed through the capture.
             OutputCapture.Capture.Write(value, slot, false);
+        }
+
+        public override void Write(char value)
+        {
+            OutputCapture.Capture.Write(value.ToString(), slot, false);
         }
 
         public override void WriteLine(string value)
