@@ -127,9 +127,9 @@ namespace Microsoft.Test.DataDriven
                 throw new ArgumentNullException("array");
             }
 
-            // A zero-length array is rejected even when the collection is empty, because any
-            // arrayIndex is then at least array.Length.
-            if (arrayIndex >= array.Length || arrayIndex < 0)
+            // arrayIndex may equal array.Length; the size check below then allows only an empty
+            // collection.
+            if (arrayIndex > array.Length || arrayIndex < 0)
             {
                 throw new ArgumentOutOfRangeException("arrayIndex");
             }
@@ -170,9 +170,8 @@ namespace Microsoft.Test.DataDriven
         /// <param name="item">The item to insert into the collection.</param>
         public void Insert(int index, ISelectableData<T> item)
         {
-            // index must be below Count, so Insert cannot append at the end, and an empty
-            // collection always rejects it.
-            if (index < 0 || index >= this.Count)
+            // index may equal Count, which appends at the end.
+            if (index < 0 || index > this.Count)
             {
                 throw new ArgumentOutOfRangeException("index");
             }

@@ -83,8 +83,8 @@ namespace Microsoft.Test.DataDriven {
             bool isEqual;
             bool endOfEnumerable;
 
-            // The enumerators are not disposed, so any cleanup in an iterator's finally block does
-            // not run when the comparison stops early.
+            // The enumerators are disposed before the result is returned, so an iterator's finally
+            // block runs even when the comparison stops early.
             IEnumerator<TLeft> leftEnumerator = left.GetEnumerator();
             IEnumerator<TRight> rightEnumerator = right.GetEnumerator();
 
@@ -109,6 +109,8 @@ namespace Microsoft.Test.DataDriven {
                 }
             }
 
+            leftEnumerator.Dispose();
+            rightEnumerator.Dispose();
             return isEqual;
         }
         /// <summary>Finds a common base interface of the types of items contained in the collection.</summary>
@@ -846,7 +848,7 @@ namespace Microsoft.Test.DataDriven {
                 retrievedData.Locale = CultureInfo.InvariantCulture;
 
                 // The connection must be closed when this is called, because Open throws on an
-                // open connection; it is opened and closed here.
+                // open connection; it is opened and closed here, also when the fill fails.
                 command.Connection.Open();
 
                 using(SqlDataAdapter adapter = new SqlDataAdapter(command)) {
@@ -855,6 +857,7 @@ namespace Microsoft.Test.DataDriven {
 
                 command.Connection.Close();
             } catch {
+                command.Connection.Close();
                 retrievedData.Dispose();
 
                 throw;

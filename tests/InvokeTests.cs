@@ -88,6 +88,12 @@ namespace Microsoft.Test.DataDriven.Tests
 
             Assert.AreEqual(6, ran.Count, "three equivalent sets by two factory entries");
             Assert.IsTrue(ran.All(r => new[] { 10, 20, 30 }.Contains((int)r[0]) && new[] { "made", "built" }.Contains((string)r[1])));
+
+            ran.Clear();
+            ParameterData<int> inserted = new ParameterData<int>();
+            inserted.EquivalentSets.Insert(0, equivalent.EquivalentSets[0]);
+            Invoke<int, string>(Record, inserted, CreateData("x"), new Constraint[0]);
+            Assert.AreEqual(1, ran.Count);
         }
 
         [TestMethod]
