@@ -1823,7 +1823,7 @@ namespace Microsoft.Test.DataDriven
 
             // total is at least 1 here, because numPassed is positive, so the division is defined.
             // With 10 variants and numPassed = 3 the rate is 7 / 10 = 0.7.
-            float rate = (float)(total - numPassed) / (float)total;
+            float rate = (float)(total - numPassed) / total;
 
             // Any failed variant makes the whole test fail, whatever the other outcomes were.
             if (failures != null)
@@ -1972,7 +1972,7 @@ namespace Microsoft.Test.DataDriven
                     outcome,
                     results.Count,
                     total,
-                    (float)results.Count / (float)total);
+                    (float)results.Count / total);
                 
                 // Each variant of this outcome gets its own indented line below the header.
                 foreach (TestResult result in results)
@@ -2468,9 +2468,9 @@ namespace Microsoft.Test.DataDriven
                 throw new ArgumentNullException("parameter1");
             }
 
-            // The cast to Delegate selects the general overload instead of another generic one.
-            // The single ParameterData supplies the method's only parameter.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1 }, constraints);
+            // This goes to the general Delegate overload. The single ParameterData supplies the
+            // method's only parameter.
+            Invoke(toInvoke, new ParameterData[] { parameter1 }, constraints);
         }
 
         /// <summary>
@@ -2492,7 +2492,7 @@ namespace Microsoft.Test.DataDriven
             // Constraint<T>[] converts to IEnumerable<Delegate> through array covariance and the
             // covariance of IEnumerable<T> in .NET 4, so typed constraints reach the engine as
             // plain delegates.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1 }, constraints);
+            Invoke(toInvoke, new ParameterData[] { parameter1 }, constraints);
         }
 
         /// <summary>
@@ -2519,7 +2519,7 @@ namespace Microsoft.Test.DataDriven
 
             // The array order is the method's parameter order: parameter1 fills the first argument
             // and parameter2 the second.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2 }, constraints);
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2 }, constraints);
         }
 
         /// <summary>
@@ -2546,7 +2546,7 @@ namespace Microsoft.Test.DataDriven
 
             // The typed constraints reach the engine as Delegate values; a constraint returning
             // false skips that combination.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2 }, constraints);
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2 }, constraints);
         }
 
         /// <summary>
@@ -2578,7 +2578,7 @@ namespace Microsoft.Test.DataDriven
 
             // The three entries are matched to the method's parameters by position, and names are
             // reflected from toInvoke.Method.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3 }, constraints);
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3 }, constraints);
         }
 
         /// <summary>
@@ -2610,7 +2610,7 @@ namespace Microsoft.Test.DataDriven
 
             // This forwards the same three-entry array as the untyped overload, with typed
             // constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3 }, constraints);
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3 }, constraints);
         }
 
         /// <summary>
@@ -2646,7 +2646,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The four entries are in declaration order, matching Action's four arguments.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4 },
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4 },
                 constraints);
         }
 
@@ -2684,7 +2684,7 @@ namespace Microsoft.Test.DataDriven
 
             // The array order is the same as in the untyped overload, so the two overloads produce
             // the same combinations.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4 },
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4 },
                 constraints);
         }
 
@@ -2725,7 +2725,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // A MoreAction is still a Delegate, so the same general overload handles it.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5 }, constraints);
         }
 
@@ -2766,7 +2766,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // These are the five entries by position, with typed constraints passed as delegates.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5 }, constraints);
         }
 
@@ -2812,7 +2812,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The six entries map to the six MoreAction arguments by position.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6 }, constraints);
         }
 
@@ -2858,7 +2858,7 @@ namespace Microsoft.Test.DataDriven
 
             // The entries are the same as in the untyped six-parameter overload; only the
             // constraint type differs.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6 }, constraints);
         }
 
@@ -2910,7 +2910,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The seven entries are matched by position; their names come from toInvoke.Method.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7 }, constraints);
         }
 
@@ -2963,7 +2963,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The seven entries are forwarded with the typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7 }, constraints);
         }
 
@@ -3019,7 +3019,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The array order equals the MoreAction argument order, first to eighth.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8 }, constraints);
         }
 
@@ -3077,7 +3077,7 @@ namespace Microsoft.Test.DataDriven
 
             // The eight entries are forwarded; the constraints reach the engine as plain
             // delegates.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8 }, constraints);
         }
 
@@ -3138,7 +3138,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The nine entries are matched to the method's parameters by position.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9 }, constraints);
         }
 
@@ -3200,7 +3200,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // These are the same nine entries as the untyped overload, with typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9 }, constraints);
         }
 
@@ -3265,7 +3265,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The ten entries map to MoreAction's ten arguments by position.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10 }, constraints);
         }
 
@@ -3331,7 +3331,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The ten entries are forwarded with the typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10 }, constraints);
         }
 
@@ -3402,7 +3402,7 @@ namespace Microsoft.Test.DataDriven
 
             // The eleven entries are matched by position; their names are reflected from
             // toInvoke.Method.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11 }, constraints);
         }
 
@@ -3473,7 +3473,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // These are the same eleven entries as the untyped overload, with typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11 }, constraints);
         }
 
@@ -3547,7 +3547,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The twelve entries, in the order of the method's parameters.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12 }, constraints);
         }
@@ -3623,7 +3623,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The twelve entries are forwarded; the constraints pass on as Delegate values.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12 }, constraints);
         }
@@ -3704,7 +3704,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The thirteen entries are matched to MoreAction's arguments by position.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13 }, constraints);
         }
@@ -3787,7 +3787,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // These are the same thirteen entries as the untyped overload, with typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13 }, constraints);
         }
@@ -3873,7 +3873,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The fourteen entries, in the order of the method's parameters.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14 }, constraints);
         }
@@ -3961,7 +3961,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The fourteen entries are forwarded with the typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14 }, constraints);
         }
@@ -4052,7 +4052,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The fifteen entries are matched by position; their names come from toInvoke.Method.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15 }, constraints);
         }
@@ -4145,7 +4145,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // These are the same fifteen entries as the untyped overload, with typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15 }, constraints);
         }
@@ -4240,7 +4240,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The sixteen entries map to MoreAction's arguments by position.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16 }, constraints);
         }
@@ -4337,7 +4337,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The sixteen entries are forwarded; the constraints pass on as Delegate values.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16 }, constraints);
         }
@@ -4437,7 +4437,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The seventeen entries, in the order of the method's parameters.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17 }, constraints);
         }
@@ -4540,7 +4540,7 @@ namespace Microsoft.Test.DataDriven
 
             // These are the same seventeen entries as the untyped overload, with typed
             // constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17 }, constraints);
         }
@@ -4644,7 +4644,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The eighteen entries are matched to the method's parameters by position.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17, parameter18 },
                 constraints);
@@ -4751,7 +4751,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The eighteen entries are forwarded with the typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17, parameter18 },
                 constraints);
@@ -4862,7 +4862,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // The nineteen entries map to MoreAction's arguments by position.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17, parameter18,
                 parameter19 }, constraints);
@@ -4976,7 +4976,7 @@ namespace Microsoft.Test.DataDriven
             }
 
             // These are the same nineteen entries as the untyped overload, with typed constraints.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17, parameter18,
                 parameter19 }, constraints);
@@ -5093,7 +5093,7 @@ namespace Microsoft.Test.DataDriven
 
             // The twenty entries, in the order of the method's parameters, with names reflected
             // from toInvoke.Method.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17, parameter18,
                 parameter19, parameter20 }, constraints);
@@ -5212,7 +5212,7 @@ namespace Microsoft.Test.DataDriven
 
             // These are the same twenty entries as the untyped overload; typed constraints reach
             // the engine as Delegate values.
-            Invoke((Delegate)toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
+            Invoke(toInvoke, new ParameterData[] { parameter1, parameter2, parameter3, parameter4,
                 parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11,
                 parameter12, parameter13, parameter14, parameter15, parameter16, parameter17, parameter18,
                 parameter19, parameter20 }, constraints);
