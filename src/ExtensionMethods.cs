@@ -81,7 +81,7 @@ namespace Microsoft.Test.DataDriven {
             }
 
             bool isEqual;
-            bool endOfEnumerable;
+            bool hasCurrent;
 
             // The enumerators are disposed before the result is returned, so an iterator's finally
             // block runs even when the comparison stops early.
@@ -90,14 +90,14 @@ namespace Microsoft.Test.DataDriven {
 
             // short-circuit evaluation; getting the enumerators also starts enumerating them,
             // and hence is necessary to perform prior to the comparer Invoke
-            isEqual = (endOfEnumerable = leftEnumerator.MoveNext()) == rightEnumerator.MoveNext();
+            isEqual = (hasCurrent = leftEnumerator.MoveNext()) == rightEnumerator.MoveNext();
 
             // The loop runs only while both sides agree and the left side still produced an
             // element; because the earlier line proved both MoveNext results equal, true here
             // means both enumerators hold a current element. Example: left {1,2} and right {1,2,3}
             // match twice, then MoveNext gives false and true, so the method returns false.
             while(isEqual
-                  && endOfEnumerable != false) {
+                  && hasCurrent) {
                 isEqual = comparer(leftEnumerator.Current, rightEnumerator.Current);
 
                 // After a failed comparison the enumerators are not advanced, so the loop ends
@@ -105,7 +105,7 @@ namespace Microsoft.Test.DataDriven {
                 if(isEqual) { // If the jump fails, we shouldn't step through the enumerators.
                     // Both MoveNext calls always run, so the two enumerators stay in step; the
                     // result is true only when both advanced or both ended together.
-                    isEqual = (endOfEnumerable = leftEnumerator.MoveNext()) == rightEnumerator.MoveNext();
+                    isEqual = (hasCurrent = leftEnumerator.MoveNext()) == rightEnumerator.MoveNext();
                 }
             }
 

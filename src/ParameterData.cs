@@ -363,7 +363,7 @@ namespace Microsoft.Test.DataDriven
 
                 // Positional matching stops at the first parameter whose type cannot take the data
                 // type.
-                for (int i = 0; i < parametersAsList.Count && toRet != false;  i++)
+                for (int i = 0; i < parametersAsList.Count && toRet;  i++)
                 {
                     toRet &= methodParameters[i].ParameterType.IsAssignableFrom(parametersAsList[i].ParameterType);
                 }

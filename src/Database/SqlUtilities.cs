@@ -110,7 +110,7 @@ namespace Microsoft.Test.DataDriven.Database
 
             // True only when every parameter already has a column index of 0 or more; an empty
             // parameter list also gives true.
-            bool allColumnsDefined = DetermineResolutionNeeded(reader);
+            bool allColumnsDefined = DetermineAllColumnsDefined(reader);
 
             if (reader.TableIndex < 0)
             {
@@ -131,30 +131,28 @@ namespace Microsoft.Test.DataDriven.Database
             return reader.TableIndex;
         }
 
-        private static bool DetermineResolutionNeeded(DBParametersReader reader)
+        private static bool DetermineAllColumnsDefined(DBParametersReader reader)
         {
             if (reader == null)
             {
                 throw new ArgumentNullException("reader");
             }
 
-            bool needsResolution = true;
+            bool allColumnsDefined = true;
 
-            // Despite the name, needsResolution ends true when every parameter has an explicit
-            // column.
-            for (int x = 0; x < reader.Parameters.Count && needsResolution != false; x++)
+            for (int x = 0; x < reader.Parameters.Count && allColumnsDefined; x++)
             {
                 ParameterData parameter = reader.Parameters[x];
 
                 if (!reader.ColumnIndexes.ContainsKey(parameter) ||
                     reader.ColumnIndexes[parameter] < 0)
                 {
-                    needsResolution = false;
+                    allColumnsDefined = false;
                     break;
                 }
             }
 
-            return needsResolution;
+            return allColumnsDefined;
         }
 
         private static int ResolveTable(DBParametersReader reader)
