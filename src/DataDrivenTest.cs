@@ -1799,7 +1799,7 @@ namespace Microsoft.Test.DataDriven
                 return;
             }
 
-            // The Passed entry has already been removed at 1726, so at this point the key is
+            // The Passed entry has already been removed above, so at this point the key is
             // absent and this call changes nothing.
             resultsByOutcome.Remove(TestOutcome.Passed);
             // The message body is built in a fixed order: failures first, then inconclusive

@@ -122,8 +122,7 @@ namespace Microsoft.Test.DataDriven
                 throw new ArgumentNullException("parameters");
             }
             
-            Type tn = target.GetType();
-            return FindMethodByParameters(tn, methodName, parameters);
+            return FindMethodByParameters(target.GetType(), methodName, parameters);
         }
 
         /// <summary>

@@ -337,8 +337,7 @@ namespace Microsoft.Test.DataDriven.Processing
                 variantResults.Add(result);
             }
 
-            StartingInvocationEventArgs startingInvocation = new StartingInvocationEventArgs(this.target, this.method, variantData, variantResults);
-            return startingInvocation;
+            return new StartingInvocationEventArgs(this.target, this.method, variantData, variantResults);
         }
 
         private FinishedInvocationEventArgs InvokeVariants(StartingInvocationEventArgs startingInvocation)

@@ -1,5 +1,3 @@
-using System;
-
 namespace Microsoft.Test.DataDriven.ResultsManagement
 {
     using System;
